@@ -1,0 +1,60 @@
+// Plain stand-in for Unity's engine: a nav mesh agent that walks straight over flat ground, and the
+// rigid body and particle system settings that the scripts read or set. Nothing is simulated.
+namespace UnityEngine
+{
+	public class NavMeshAgent : Behaviour
+	{
+		public float speed = 3.5f, stoppingDistance;
+		Vector3 destination;
+		bool stopped;
+
+		public bool hasPath { get; private set; }
+
+		public float remainingDistance
+		{
+			get
+			{
+				Vector3 left = destination - transform.position;
+				left.y = 0;
+				return hasPath ? left.magnitude : 0;
+			}
+		}
+
+		public bool SetDestination(Vector3 target)
+		{
+			destination = target;
+			hasPath = true;
+			stopped = false;
+			return true;
+		}
+
+		public void Move(Vector3 offset) { transform.position = transform.position + offset; }
+
+		// Halts until the next SetDestination.
+		public void Stop() { stopped = true; }
+
+		// Walks toward the destination at its speed, facing where it walks, until within stoppingDistance.
+		void Update()
+		{
+			Vector3 way = destination - transform.position;
+			way.y = 0;
+			float left = remainingDistance;
+			if(stopped || left == 0 || left < stoppingDistance)
+			{
+				return;
+			}
+			transform.rotation = Quaternion.LookRotation(way, Vector3.up);
+			transform.position = transform.position + way.normalized * System.Math.Min(speed * Time.deltaTime, left);
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		public bool isKinematic;
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float duration = 5, startLifetime = 5;
+	}
+}
