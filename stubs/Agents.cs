@@ -10,13 +10,16 @@ namespace UnityEngine
 
 		public bool hasPath { get; private set; }
 
-		public float remainingDistance
+		public float remainingDistance { get { return hasPath ? way.magnitude : 0; } }
+
+		// What is left to walk, on the horizontal plane.
+		Vector3 way
 		{
 			get
 			{
 				Vector3 left = destination - transform.position;
 				left.y = 0;
-				return hasPath ? left.magnitude : 0;
+				return left;
 			}
 		}
 
@@ -36,15 +39,14 @@ namespace UnityEngine
 		// Walks toward the destination at its speed, facing where it walks, until within stoppingDistance.
 		void Update()
 		{
-			Vector3 way = destination - transform.position;
-			way.y = 0;
-			float left = remainingDistance;
-			if(stopped || left == 0 || left < stoppingDistance)
+			Vector3 ahead = way;
+			float left = ahead.magnitude;
+			if(!hasPath || stopped || left == 0 || left < stoppingDistance)
 			{
 				return;
 			}
-			transform.rotation = Quaternion.LookRotation(way, Vector3.up);
-			transform.position = transform.position + way.normalized * System.Math.Min(speed * Time.deltaTime, left);
+			transform.rotation = Quaternion.LookRotation(ahead, Vector3.up);
+			transform.position = transform.position + ahead.normalized * System.Math.Min(speed * Time.deltaTime, left);
 		}
 	}
 

@@ -38,7 +38,9 @@ namespace UnityEngine
 			{
 				Awake(c);
 			}
-			foreach(Component c in Components())
+			// One list for Start and Update: what Start makes is not started, so not updated this frame.
+			List<Component> all = Components();
+			foreach(Component c in all)
 			{
 				if(!c.started && c)
 				{
@@ -46,7 +48,7 @@ namespace UnityEngine
 					Send(c, "Start");
 				}
 			}
-			foreach(Component c in Components())
+			foreach(Component c in all)
 			{
 				if(c.started && c && (!(c is Behaviour b) || b.enabled))
 				{

@@ -49,9 +49,10 @@ namespace UnityEngine
 
 		bool Overlaps(Collider other)
 		{
+			Vector3 lo = min, hi = max, otherLo = other.min, otherHi = other.max;
 			for(int i = 0; i < 3; i++)
 			{
-				if(min[i] >= other.max[i] - skinWidth || max[i] <= other.min[i] + skinWidth)
+				if(lo[i] >= otherHi[i] - skinWidth || hi[i] <= otherLo[i] + skinWidth)
 				{
 					return false;
 				}
