@@ -115,6 +115,7 @@ public class aiAgent : MonoBehaviour {
 			currentAIState = aiStates.Combat;
 			moveScript.moveTarget = movePlayer.currentPlayer;
 			moveScript.updateDest();
+			moveScript.nmAgent.Resume();
 		}
 		else
 		{
@@ -135,6 +136,7 @@ public class aiAgent : MonoBehaviour {
 				// chase the player again
 				moveScript.moveTarget = movePlayer.currentPlayer;
 				moveScript.updateDest();
+				moveScript.nmAgent.Resume();
 				isAttacking = false;
 
 			}else
@@ -146,7 +148,8 @@ public class aiAgent : MonoBehaviour {
 			
 		}else
 		{
-			
+			// follow the player where it is now
+			moveScript.updateDest();
 			// if we are within distance start sighting the player
 			if(moveScript.nmAgent.remainingDistance < combatDistance)
 			{

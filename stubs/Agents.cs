@@ -27,14 +27,15 @@ namespace UnityEngine
 		{
 			destination = target;
 			hasPath = true;
-			stopped = false;
 			return true;
 		}
 
 		public void Move(Vector3 offset) { transform.position = transform.position + offset; }
 
-		// Halts until the next SetDestination.
+		// Halts until Resume; a new destination does not resume.
 		public void Stop() { stopped = true; }
+
+		public void Resume() { stopped = false; }
 
 		// Walks toward the destination at its speed, facing where it walks, until within stoppingDistance.
 		void Update()

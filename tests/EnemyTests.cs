@@ -37,6 +37,19 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void AHitSendsItAfterThePlayerWhereverItGoes()
+	{
+		Level level = Level.Build();
+		level.Run("fire 300");
+		level.player.transform.position = new Vector3(10, 0, 0);
+		level.Run("wait 60");
+		level.player.transform.position = new Vector3(-10, 0, 0);
+		level.Run("wait 600");
+		// It stops to shoot once the line to the player's body is under combatDistance.
+		Assert.True((level.enemy.transform.position - level.player.transform.position).magnitude < level.enemy.combatDistance + 1);
+	}
+
+	[Fact]
 	public void AtNoHealthItStopsAndFallsLimp()
 	{
 		Level level = Level.Build();
