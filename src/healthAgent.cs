@@ -35,8 +35,8 @@ public class healthAgent : MonoBehaviour {
 
 	public void setHitRegistry()
 	{
-		// Only the first hit drops the enemy into Cautious; later hits keep the current state.
-		if(registeredHit == false)
+		// Only a first hit outside Combat drops the enemy into Cautious; later hits keep the current state.
+		if(registeredHit == false && aiScript.currentAIState != aiStates.Combat)
 		{
 			aiScript.currentAIState = aiStates.Cautious;
 			moveScript.nmAgent.Stop();

@@ -30,10 +30,12 @@ public class EnemyTests
 			blood = System.Math.Max(blood, level.player.gameObject.GetComponentsInChildren<particleRemove>().Length);
 		}
 		Assert.Equal(aiStates.Combat, level.enemy.currentAIState);
+		level.health.setHitRegistry();
 		Vector3 at = level.enemy.transform.position;
 		level.Run("wait 30");
 		Assert.Equal(at, level.enemy.transform.position);
 		Assert.True(blood > 0);
+		Assert.Equal(aiStates.Combat, level.enemy.currentAIState);
 	}
 
 	[Fact]
