@@ -167,8 +167,7 @@ public class fireWeapon : MonoBehaviour {
 				// the back is destroyed, so at most maxFlowers-1 remain.
 				if(handleWeapons.flowerList.Count >= handleWeapons.maxFlowers)
 				{
-					GameObject temp = handleWeapons.flowerList[handleWeapons.flowerList.Count-1];
-					Destroy(temp); //remove from scene
+					Destroy(handleWeapons.flowerList[handleWeapons.flowerList.Count-1]); //remove from scene
 					handleWeapons.flowerList.RemoveAt(handleWeapons.flowerList.Count-1);
 				}
 				
@@ -235,8 +234,7 @@ public class fireWeapon : MonoBehaviour {
 				handleWeapons.flowerList.Insert(0,instance);
 				if(handleWeapons.flowerList.Count >= handleWeapons.maxFlowers)
 				{
-					GameObject temp = handleWeapons.flowerList[handleWeapons.flowerList.Count-1];
-					Destroy(temp); //remove from scene
+					Destroy(handleWeapons.flowerList[handleWeapons.flowerList.Count-1]); //remove from scene
 					handleWeapons.flowerList.RemoveAt(handleWeapons.flowerList.Count-1);
 				}
 				
